@@ -177,6 +177,7 @@ public class DetectCentralObject : MonoBehaviour
         else
         {
             AddFlurryLog("Not Enough Candies for Boogy Character"); 
+            purchaseScript.GetDeactiveHUD(OurGangHUD);
             NotEnough_Candies_HUD.SetActive(true);
         }
       
@@ -214,6 +215,7 @@ public class DetectCentralObject : MonoBehaviour
         else
         {
             AddFlurryLog("Not Enough Candies for OOzie Character") ;
+            purchaseScript.GetDeactiveHUD(OurGangHUD);
             NotEnough_Candies_HUD.SetActive(true);
         }
     }

@@ -34,8 +34,9 @@ public class GameOverScript : MonoBehaviour
 	
 	void Awake()
 	{
-		// Cached in Awake because OnEnable can run before Start. The Facebook button sprite and
-		// label used by DisplayGlobalScoreHUD are never assigned in the shown code.
+		// Cached in Awake because OnEnable can run before Start.
+		FacebookScoreImage = FacebookScoreButton.transform.FindChild("Background").gameObject.GetComponent<UISlicedSprite>();
+		FacebookButtonLabel = FacebookScoreButton.transform.FindChild("Label").gameObject.GetComponent<UILabel>();
 		GlobalScoreImage = GlobalScoreButton.transform.FindChild("Background").gameObject.GetComponent<UISlicedSprite>();
 		GlobalScoreLabel = GlobalScoreButton.transform.FindChild("Label").gameObject.GetComponent<UILabel>();
 		

@@ -81,6 +81,11 @@ public class backHandle : MonoBehaviour
 
 				TotalCoinsLabel.text = PlayerPrefs.GetInt ("TotalGameCoins").ToString ();
 
+				// The rate dialog shows until its rate button has been pressed.
+				if (PlayerPrefs.GetInt ("RateAppDialog") == 1 && PlayerPrefs.GetInt ("RateButtonClick") != 1) {
+						RateThisAppHUD.SetActive (true);
+				}
+
 				// A new interstitial is requested every time the menu is enabled.
 				Prime31.AdMobAndroid.requestInterstital (GameConstants.ADMOB_VIDEO_ID);
 

@@ -9,12 +9,12 @@ public class fbjson {
 	/// Reads data[i].scores.data[j] entries. Friends without a scores field are skipped, and a
 	/// score that is not an integer throws FormatException.
 	/// </summary>
-	public fbjson(string json,Action callBack = null){
+	public fbjson(string jsonText,Action callBack = null){
 
 
 
 		users = new List<UserProperty>();
-		JSONObject jsonObj = new JSONObject (json);
+		JSONObject jsonObj = new JSONObject (jsonText);
 		JSONObject _json = jsonObj.GetField("data");
 	
 		int temp = 0;
