@@ -32,7 +32,8 @@ namespace Prime31
 		{
 			Console.WriteLine ("[ad] interstitial requested");
 			interstitialReady = true;
-			AdMobAndroidManager.RaiseInterstitialReceived ();
+			if (AdMobAndroidManager.interstitialReceivedAdEvent != null)
+				AdMobAndroidManager.interstitialReceivedAdEvent ();
 		}
 
 		public static bool isInterstitalReady ()
@@ -50,16 +51,10 @@ namespace Prime31
 
 	public static class AdMobAndroidManager
 	{
-		public static event Action receivedAdEvent;
-		public static event Action<string> failedToReceiveAdEvent;
-		public static event Action interstitialReceivedAdEvent;
-		public static event Action<string> interstitialFailedToReceiveAdEvent;
-
-		internal static void RaiseInterstitialReceived ()
-		{
-			if (interstitialReceivedAdEvent != null)
-				interstitialReceivedAdEvent ();
-		}
+		public static Action receivedAdEvent;
+		public static Action<string> failedToReceiveAdEvent;
+		public static Action interstitialReceivedAdEvent;
+		public static Action<string> interstitialFailedToReceiveAdEvent;
 
 		internal static void Reset ()
 		{

@@ -122,8 +122,9 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (var b in objects.SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToArray ())
-				if (b && b.started && b.enabled && b.gameObject.activeInHierarchy)
+			// Only what was running when the frame's updates began gets one.
+			foreach (var b in objects.SelectMany (g => g.components.OfType<MonoBehaviour> ()).Where (Running).ToArray ())
+				if (Running (b))
 					Call (b, "Update");
 
 			foreach (var i in invokes.Where (i => i.frame < frameCount && i.due <= time + Epsilon).OrderBy (i => i.due).ToArray ()) {
@@ -146,6 +147,11 @@ namespace UnityEngine
 				LoadLevel (level);
 			}
 			PlayerPrefs.Save ();
+		}
+
+		static bool Running (MonoBehaviour b)
+		{
+			return b && b.started && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		/// <summary>OnApplicationPause(paused) to every active script, as when the app leaves or returns.</summary>
