@@ -1,6 +1,5 @@
 // Stand-in for the JSONObject library, handed on to System.Text.Json: read-only access to fields,
 // array items and strings; a number prints as its digits.
-using System.Linq;
 using System.Text.Json;
 
 public class JSONObject
@@ -24,10 +23,7 @@ public class JSONObject
 	}
 
 	public int Count {
-		get {
-			return element.ValueKind == JsonValueKind.Array ? element.GetArrayLength ()
-				: element.ValueKind == JsonValueKind.Object ? element.EnumerateObject ().Count () : 0;
-		}
+		get { return element.ValueKind == JsonValueKind.Array ? element.GetArrayLength () : 0; }
 	}
 
 	public JSONObject this [int index] { get { return new JSONObject (element [index]); } }

@@ -40,8 +40,9 @@ public class JobTests : GameTest
 		Assert.True (Shown ("RateThisAppHUD"));
 		Do ("click RateThisAppButtonClick", "click ShopButtonClickOnMainMenu", "back");
 		Assert.False (Shown ("RateThisAppHUD"));
-		Do ("click WinDiamondButton");
+		Do ("click WinDiamondButton", "click WinDiamondButton");
 		Assert.Equal (2, Pref ("KeyReamining"));
+		Assert.Contains ("[toast] Try again later.No Ads available", Printed ());
 		Do ("back");
 		Assert.Contains ("[alert] Jungle Jumping Kid: Do you want to quit the game? [Yes] [No]", Printed ());
 		Do ("answer Yes");

@@ -4,13 +4,12 @@ using System;
 
 namespace UnityEngine
 {
-	/// <summary>deltaTime and time follow timeScale; the unscaled ones do not.</summary>
+	/// <summary>deltaTime follows timeScale; the unscaled ones do not.</summary>
 	public static class Time
 	{
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float time { get { return (float)Engine.time; } }
 		public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
 	}
 
@@ -113,20 +112,13 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public class Shader
 	{
-		public string name;
-
 		public static Shader Find (string name)
 		{
-			return new Shader { name = name };
+			return new Shader ();
 		}
 	}
 
@@ -137,25 +129,21 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
 		public Texture2D mainTexture;
 
 		public Material (Shader shader)
 		{
-			this.shader = shader;
 		}
 	}
 
 	/// <summary>A download: done at once with a blank texture, as there is no network here.</summary>
 	public class WWW
 	{
-		public readonly string url;
 		public readonly float progress = 1;
 		public readonly Texture2D texture = new Texture2D ();
 
 		public WWW (string url)
 		{
-			this.url = url;
 		}
 	}
 
