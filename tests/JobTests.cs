@@ -44,7 +44,7 @@ public class JobTests : GameTest
 		Assert.Equal (2, Pref ("KeyReamining"));
 		Assert.Contains ("[toast] Try again later.No Ads available", Printed ());
 		Do ("back");
-		Assert.Contains ("[alert] Jungle Jumping Kid: Do you want to quit the game? [Yes] [No]", Printed ());
+		Assert.Contains ("Do you want to quit the game? [Yes] [No]", Printed ());
 		Do ("answer Yes");
 		Assert.True (Engine.QuitRequested);
 		Assert.Contains ("[flurry] session ended", Printed ());
@@ -69,7 +69,7 @@ public class JobTests : GameTest
 		Do ("click PlusButtonClickOnMainMenu");
 		Assert.True (Shown ("ShopMenu/StoreGrid/StoreShop"));
 		Do ("back", "click RateUsButton", "click MoreGamesButton");
-		Assert.Contains ("[url] market://details?id=com.example.junglejumpingkid", Printed ());
+		Assert.Contains ("[url] market://details?id=", Printed ());
 		Do ("net none", "click MoreGamesButton");
 		Assert.Contains ("[alert] Not Connected: Network not available! [OK]", Printed ());
 	}

@@ -20,12 +20,12 @@ namespace UnityEngine
 
 		public static void Destroy (Object o)
 		{
-			Engine.Destroy ((o as Component) != null ? ((Component)o).gameObject : (GameObject)o);
+			Engine.Destroy ((GameObject)o);
 		}
 
 		public static void DontDestroyOnLoad (Object o)
 		{
-			GameObject go = (o as Component) != null ? ((Component)o).gameObject : (GameObject)o;
+			var go = (GameObject)o;
 			while (go.transform.parent != null)
 				go = go.transform.parent.gameObject;
 			go.persistent = true;
