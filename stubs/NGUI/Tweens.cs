@@ -44,7 +44,7 @@ public class UITweener : MonoBehaviour
 
 public class TweenPosition : UITweener
 {
-	public Vector3 from, to;
+	Vector3 from, to;
 
 	protected override void OnUpdate (float f)
 	{

@@ -59,7 +59,7 @@ public class SpringPanel : MonoBehaviour
 /// <summary>Lays its active children out one under another.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public float cellHeight = 100f;
+	const float cellHeight = 100f;
 	public bool repositionNow;
 
 	void Update ()

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 30;
+		const float FrameTime = 1f / 30;
 		const double Epsilon = 1e-6;
 
 		internal class Invocation
