@@ -283,7 +283,7 @@ public class JobTests : GameTest
 		Assert.Equal ("Liked", Text ("ShopMenu/StoreGrid/GetCandiesShop/FacebookLikeButton/Label"));
 		Do ("click StoreButtonClickOnStoreShop", "click stackofcandies_BuyButtonOnClick");
 		Assert.Contains ("[billing] candies_10k: not paid for", Printed ());
-		Assert.Equal ("1.20$", Text ("ShopMenu/StoreGrid/StoreShop/StackOfCandies/Price"));
+		Assert.Equal ("2.25$", Text ("ShopMenu/StoreGrid/StoreShop/BunchOfCandies/Price"));
 		Do ("net none", "click removeAds_BuyButtonOnClick");
 		Assert.True (Shown ("NoInternetHUD"));
 		Assert.DoesNotContain ("[billing] no_adverts", Printed ());
@@ -443,12 +443,12 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job20_OnePersistentManagerForAdsBillingAnalyticsAndAlerts ()
 	{
-		GoogleIAB.catalogue ["candies_10k"] = "1,19 €";
 		StartReturning ();
 		Assert.Equal ("1,19 €", PlayerPrefs.GetString ("SKU_candies_10k"));
 		string started = Printed ();
 		Assert.Contains ("[ad] banner created", started);
 		Assert.Contains ("[billing] set up", started);
+		Assert.Contains ("[billing] 3 of 6 products listed", started);
 		Assert.Contains ("[flurry] session started", started);
 		var manager = InappPurchaseManager.manager;
 		Do ("click PlusButtonClickOnMainMenu");
@@ -476,5 +476,6 @@ public class JobTests : GameTest
 		Assert.Equal (SleepTimeout.SystemSetting, Screen.sleepTimeout);
 		Do ("click HighScoreButtonClickOnMainMenu", "click OnFBLoginClicked", "wait 0.1");
 		Assert.Equal (SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Assert.Contains ("[device] screen stays on", Printed ());
 	}
 }

@@ -1,9 +1,12 @@
 // Stand-in for Prime31's Google billing plug-in, a billing service. Billing is supported; the
-// inventory lists those requested products that the catalogue holds (empty unless a test fills it);
-// a purchase is never paid for here.
+// inventory lists those requested products that its data holds (product id to price:
+// stubs/Prime31/products.json, or the file that BILLING_PRODUCTS_FILE names); a purchase is never
+// paid for here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 public class GooglePurchase
 {
@@ -17,8 +20,19 @@ public class GoogleSkuInfo
 
 public static class GoogleIAB
 {
+	internal static Dictionary<string, string> catalogue;
+
 	/// <summary>Product id to price: what the store lists.</summary>
-	public static readonly Dictionary<string, string> catalogue = new Dictionary<string, string> ();
+	static Dictionary<string, string> Catalogue {
+		get {
+			if (catalogue == null) {
+				string file = Environment.GetEnvironmentVariable ("BILLING_PRODUCTS_FILE");
+				using (var data = file != null ? File.OpenRead (file) : typeof(GoogleIAB).Assembly.GetManifestResourceStream ("products.json"))
+					catalogue = JsonSerializer.Deserialize<Dictionary<string, string>> (data);
+			}
+			return catalogue;
+		}
+	}
 
 	public static void init (string publicKey)
 	{
@@ -28,7 +42,7 @@ public static class GoogleIAB
 
 	public static void queryInventory (string[] skus)
 	{
-		var listed = skus.Where (catalogue.ContainsKey).Select (s => new GoogleSkuInfo { productId = s, price = catalogue [s] }).ToList ();
+		var listed = skus.Where (Catalogue.ContainsKey).Select (s => new GoogleSkuInfo { productId = s, price = Catalogue [s] }).ToList ();
 		Console.WriteLine ("[billing] " + listed.Count + " of " + skus.Length + " products listed");
 		if (GoogleIABManager.queryInventorySucceededEvent != null)
 			GoogleIABManager.queryInventorySucceededEvent (new List<GooglePurchase> (), listed);
@@ -59,6 +73,6 @@ public static class GoogleIABManager
 		billingNotSupportedEvent = null;
 		queryInventorySucceededEvent = null;
 		queryInventoryFailedEvent = null;
-		GoogleIAB.catalogue.Clear ();
+		GoogleIAB.catalogue = null;
 	}
 }

@@ -183,7 +183,7 @@ namespace UnityEngine
 			SceneName = null;
 			QuitRequested = false;
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Screen.timeout = SleepTimeout.SystemSetting;
 			Prime31.AdMobAndroidManager.Reset ();
 			GoogleIABManager.Reset ();
 			EtceteraAndroidManager.Reset ();

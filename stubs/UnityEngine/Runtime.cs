@@ -41,7 +41,16 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		internal static int timeout = SleepTimeout.SystemSetting;
+
+		/// <summary>Prints what the device does when it is set.</summary>
+		public static int sleepTimeout {
+			get { return timeout; }
+			set {
+				timeout = value;
+				Console.WriteLine (value == SleepTimeout.NeverSleep ? "[device] screen stays on" : "[device] screen may sleep");
+			}
+		}
 	}
 
 	public static class Debug
