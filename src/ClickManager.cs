@@ -89,9 +89,11 @@ public class ClickManager : MonoBehaviour {
 			PlayerPrefs.SetInt("GiftAccordingToDate",0);
 		}
 		
-		// Clears all seven day flags once per Monday, and "UpdateDailyChallengeObject" blocks a
-		// repeat that day. The reset only runs if the scene starts on a Monday.
-		if(DateTime.Now.DayOfWeek == DayOfWeek.Monday && PlayerPrefs.GetInt("UpdateDailyChallengeObject") == 0)
+		// Clears all seven day flags once per Monday, and "UpdateDailyChallengeObject" keeps the day
+		// of the last reset, so it blocks a repeat that day only. The reset only runs if the scene
+		// starts on a Monday.
+		int today = (int)(DateTime.Now.Date.Ticks / TimeSpan.TicksPerDay);
+		if(DateTime.Now.DayOfWeek == DayOfWeek.Monday && PlayerPrefs.GetInt("UpdateDailyChallengeObject") != today)
 		{
 			PlayerPrefs.SetInt("Monday",0);
 			PlayerPrefs.SetInt("Tuesday",0);
@@ -101,7 +103,7 @@ public class ClickManager : MonoBehaviour {
 			PlayerPrefs.SetInt("Saturday",0);
 			PlayerPrefs.SetInt("Sunday",0);
 			
-			PlayerPrefs.SetInt("UpdateDailyChallengeObject",1);
+			PlayerPrefs.SetInt("UpdateDailyChallengeObject",today);
 		}
 		// Re-arms the Monday reset for the following week.
 		if(DateTime.Now.DayOfWeek == DayOfWeek.Tuesday)

@@ -114,10 +114,16 @@ public class GameOverScript : MonoBehaviour
 			// Reads index 0, so an empty non-null list throws here.
 			NGUIDebug.Log("Count" + friendsdata[0].name + "" + friendsdata[0].score);
 			GameObject clone = null;
+			// The rows of an earlier fill are taken off first, so each re-enable shows each entry once.
+			while (RootGrid.transform.childCount > 0)
+			{
+				GameObject row = RootGrid.transform.GetChild(0).gameObject;
+				row.transform.parent = null;
+				Destroy(row);
+			}
 
 			// Loops over the manager's list but indexes friendsdata, so both lists must have the
-			// same length. Rows are added on every call and never cleared, so each re-enable
-			// appends another set.
+			// same length.
 			for (int i = 0; i < FaceBookAPI.fbmanager.FriendScoreDataList.Count; i++)
 			{
 
@@ -129,8 +135,7 @@ public class GameOverScript : MonoBehaviour
 				RankLabel.text = (i + 1).ToString();
 				UILabel NameLabel = clone.transform.GetChild(1).GetComponent<UILabel>();
 				
-				// Substring(0, 2) throws for names shorter than 2 characters.
-				NGUIDebug.Log(friendsdata[i].name.Substring(0, 2));
+				NGUIDebug.Log(friendsdata[i].name.Substring(0, System.Math.Min(2, friendsdata[i].name.Length)));
 
 				// Names are cut to 14 characters to fit the row.
 				if (friendsdata[i].name.Length >= 14){

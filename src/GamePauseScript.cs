@@ -70,9 +70,9 @@ public class GamePauseScript : MonoBehaviour
 	{
 		if (timer > 0)
 		{
-			// Subtracts total unscaled time since startup, not the frame delta, so the timer drops
-			// to zero within a frame. It runs even when Time.timeScale is 0 during pause.
-			timer -= Time.unscaledTime;
+			// Subtracts the unscaled frame delta, so it runs even when Time.timeScale is 0 during
+			// pause.
+			timer -= Time.unscaledDeltaTime;
 		}
 		else if (startTimer)
 		{

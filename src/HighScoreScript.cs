@@ -154,9 +154,18 @@ public class HighScoreScript : MonoBehaviour
 
 		void SetFriendsData (List<UserProperty> friendsdata)
 		{
+				// A failed friends request hands back null when no list was read before.
+				if (friendsdata == null)
+						return;
 				FBLeaderBoardHUD.SetActive (true);
 				NGUIDebug.Log ("Count" + friendsdata [0].name + "" + friendsdata [0].score);
 				GameObject PositionObject = null;
+				// The rows of an earlier fill are taken off first, so each entry shows once.
+				while (RootGrid.transform.childCount > 0) {
+						GameObject row = RootGrid.transform.GetChild (0).gameObject;
+						row.transform.parent = null;
+						Destroy (row);
+				}
 				// One row per entry. The prefab's children must stay in this order: position,
 				// name, score, picture.
 				for (int i = 0; i < FaceBookAPI.fbmanager.FriendScoreDataList.Count; i++) {
@@ -172,7 +181,7 @@ public class HighScoreScript : MonoBehaviour
 						PositionLabel.text = (i + 1).ToString ();
 
 						UILabel PersonNameLabel = PositionObject.transform.GetChild (1).GetComponent<UILabel> ();
-						NGUIDebug.Log (friendsdata [i].name.Substring (0, 2));
+						NGUIDebug.Log (friendsdata [i].name.Substring (0, System.Math.Min (2, friendsdata [i].name.Length)));
 						// Names of 14 or more characters are cut to their first 14. Shorter names
 						// are shown whole.
 						if (friendsdata [i].name.Length >= 14) {

@@ -118,11 +118,13 @@ public class InappPurchaseManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The reward is given only if an interstitial is already loaded. The load handlers added here
-	/// are removed only when a later load event fires.
+	/// replace those of an earlier request and are removed when a later load event fires.
 	/// </summary>
 	public void RequestVideoAd()
 	{
 		NGUIDebug.Log ("RequestVideoAd");
+		AdMobAndroidManager.interstitialReceivedAdEvent -= onVideoLoadedEvent;
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= onVideoFailedEvent;
 		AdMobAndroidManager.interstitialReceivedAdEvent += onVideoLoadedEvent;
 		AdMobAndroidManager.interstitialFailedToReceiveAdEvent += onVideoFailedEvent;
 		if(AdMobAndroid.isInterstitalReady())

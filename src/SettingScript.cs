@@ -46,6 +46,12 @@ public class SettingScript : MonoBehaviour
             StartSound();
 
         }
+        // The saved vibration choice is shown the same way; no saved setting counts as on.
+        if (PlayerPrefs.GetString("vibrate").Equals("off"))
+        {
+            vibrateBg.spriteName = "vibration_Off";
+            vibrateLabel.text = "Vibration Off";
+        }
     }
     void Start()
     {

@@ -81,6 +81,9 @@ public class ShopScript : MonoBehaviour
 			StoreButtonSprite.spriteName = "store";
 
 			StoreGrid.transform.localPosition = StoreGridPosition;
+			if (StoreGrid.GetComponent<SpringPosition> ()) {
+					StoreGrid.GetComponent<SpringPosition> ().enabled = false;		
+			}
 			// Colour aa980a marks the selected tab and f3da0e the others.
 			PowerupsLabel.text = "[aa980a]Power\nups[-]";
 			GetCandiesLabel.text = "[f3da0e]Free\nCandies[-]";

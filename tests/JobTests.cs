@@ -77,7 +77,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job04_DailyGiftOnANewDayAndTheMondayReset ()
 	{
-		StartReturning ("DailyDate", DateTime.Now.AddDays (-1).ToShortDateString (), "TotalGameCoins", 100, "Tuesday", 1, "UpdateDailyChallengeObject", 0);
+		StartReturning ("DailyDate", DateTime.Now.AddDays (-1).ToShortDateString (), "TotalGameCoins", 100, "Tuesday", 1, "UpdateDailyChallengeObject", 1);
 		Assert.True (Shown ("GiftDailyCoinHUD"));
 		Do ("click GiftDailyCoins");
 		Assert.Equal (600, Pref ("TotalGameCoins"));
@@ -344,6 +344,7 @@ public class JobTests : GameTest
 		Printed ();
 		Do ("click OnFBLoginClicked");
 		Assert.Contains ("[facebook] score 700 posted", Printed ());
+		Assert.Equal (4, Find (row.TrimEnd ('/')).transform.childCount);
 		Do ("click DisplayGlobalScoreHUD");
 		Assert.True (Shown ("HighScorePanel/GlobalScoreHUD"));
 		Do ("click DisplayFacebookScoreHUD");

@@ -57,6 +57,14 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void AnExpiredSessionLeavesTheLeaderboardEmpty ()
+	{
+		StartReturning ("IsFBLoggedIn", 1);
+		Do ("click HighScoreButtonClickOnMainMenu");
+		Assert.False (Shown ("FBLeaderBoardHUD"));
+	}
+
+	[Fact]
 	public void TheInterstitialIsAskedForOnTheFifthMenuOpeningAndShownOnTheSixth ()
 	{
 		StartReturning ();
