@@ -52,7 +52,7 @@ public class DailyChallengeScript : MonoBehaviour
     /// Runs once a second through InvokeRepeating by name, so renaming this method silently stops
     /// the countdown.
     /// </summary>
-    private void DateTime()
+    private void ShowNextChallengeTime()
     {
         // Counts down to local midnight. Days are dropped when formatting, which is fine because
         // the span is always under 24 hours. Example: at 21:15:30 it shows "2 : 44 : 30", with no
@@ -67,7 +67,7 @@ public class DailyChallengeScript : MonoBehaviour
     {
         // The first tick runs immediately, so the label is correct as soon as the panel opens.
         // OnDisable cancels the repeat, which keeps re-enabling from stacking timers.
-        InvokeRepeating("DateTime", 0f, 1.0f);
+        InvokeRepeating("ShowNextChallengeTime", 0f, 1.0f);
         SetToday();
 		CheckDailyMission();
         ChangeCoinValueBasedOnDays();

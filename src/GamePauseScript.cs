@@ -80,7 +80,7 @@ public class GamePauseScript : MonoBehaviour
 		}
 		
 		// The countdown is refreshed every frame, not once a second as in DailyChallengeScript.
-		DateTime();
+		ShowNextChallengeTime();
 
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -90,7 +90,7 @@ public class GamePauseScript : MonoBehaviour
 	}
 
 	
-	private void DateTime()
+	private void ShowNextChallengeTime()
 	{
 		ChallengeTime = System.DateTime.Today.AddDays(1) - System.DateTime.Now;
 		
