@@ -58,7 +58,7 @@ public class FaceBookAPI : MonoBehaviour {
 		this.callback = callback;
 		InitializeFB ();
 	}
-	public static fbjson _js;
+	public static fbjson friendsJson;
 	//If Login button is pressed then FB will be intilised
 	public void InitializeFB() {
 		// With no network FB.Init is never called, so no callback fires and a stored callback
@@ -173,17 +173,17 @@ public class FaceBookAPI : MonoBehaviour {
 			}
 			if(key.Equals("picture"))
 			{
-				Dictionary<string, object> tempData = dict[key] as Dictionary<string, object>;
-				Dictionary<string, object> datar = tempData["data"] as Dictionary<string, object>;
+				Dictionary<string, object> picture = dict[key] as Dictionary<string, object>;
+				Dictionary<string, object> pictureData = picture["data"] as Dictionary<string, object>;
 				
-				foreach (var key2 in datar.Keys)
+				foreach (var key2 in pictureData.Keys)
 				{
 					
 					if(key2.Equals("url"))
 					{
 						
-						GameConstants.Picture = datar[key2].ToString();
-						UnityEngine.Debug.Log("url " + datar[key2].ToString());
+						GameConstants.Picture = pictureData[key2].ToString();
+						UnityEngine.Debug.Log("url " + pictureData[key2].ToString());
 					}
 				}
 				
@@ -230,12 +230,12 @@ public class FaceBookAPI : MonoBehaviour {
 		try {
 			Debug.Log("data" + result.Text);
 
-			_js = new fbjson (result.Text, () => {
+			friendsJson = new fbjson (result.Text, () => {
 				
 				
 			});
 			// Builds the sorted leaderboard from the friends' scores plus the player's own entry.
-			FriendScoreDataList = _js.getUserPropertyListById ("YOUR_FACEBOOK_APP_ID");
+			FriendScoreDataList = friendsJson.getUserPropertyListById ("YOUR_FACEBOOK_APP_ID");
 
 			if(callback != null)
 			{

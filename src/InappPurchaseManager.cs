@@ -29,7 +29,7 @@ public class InappPurchaseManager : MonoBehaviour {
 	static bool fetchingWhilePurchasing = false;
 	static string productToPurchase;
 	public static bool isBillingSupported;
-	bool iphoneFlurrySessionStarted = false;
+	bool flurrySessionStarted = false;
 	bool bannerAdState = false;
 	bool interstitialLoaded = false;
 	private int interstitialFrequency;
@@ -50,7 +50,7 @@ public class InappPurchaseManager : MonoBehaviour {
 			bannerAdState = false;
 			CreateBannerAd();
 			
-			iphoneFlurrySessionStarted = false;
+			flurrySessionStarted = false;
 			InitializeIAB();
 			ToggleFlurryLogging(true);
 			PlayerPrefs.SetInt("AdsEnabled",1);
@@ -306,13 +306,13 @@ public class InappPurchaseManager : MonoBehaviour {
 		if (state)
 		{
 			// The guard stops a second session from being started. Passing false has no effect.
-			if (!iphoneFlurrySessionStarted)
+			if (!flurrySessionStarted)
 			{
 					FlurryAndroid.onStartSession (GameConstants.FLURRY_ID,false, false);
 					FlurryAndroid.setLogEnabled (false ); 
 				
 				
-				iphoneFlurrySessionStarted = true;
+				flurrySessionStarted = true;
 			}
 		}
 	}

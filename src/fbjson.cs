@@ -15,22 +15,21 @@ public class fbjson {
 
 		users = new List<UserProperty>();
 		JSONObject jsonObj = new JSONObject (jsonText);
-		JSONObject _json = jsonObj.GetField("data");
+		JSONObject friends = jsonObj.GetField("data");
 	
-		int temp = 0;
-		for (int i = 0; i < _json.Count; i++) {
-			if (_json [i].GetField ("scores") != null) {
-				JSONObject _json1 = _json[i].GetField ("scores");
-				JSONObject _json2 = _json1.GetField("data");
+		for (int i = 0; i < friends.Count; i++) {
+			if (friends [i].GetField ("scores") != null) {
+				JSONObject scores = friends[i].GetField ("scores");
+				JSONObject scoreData = scores.GetField("data");
 
-				Debug.Log("scoreobject  "+_json2.Count);
+				Debug.Log("scoreobject  "+scoreData.Count);
 
-				Debug.Log("scoreobject  "+_json2.Count);
+				Debug.Log("scoreobject  "+scoreData.Count);
 
-				for(int j = 0; j < _json2.Count; j++)
+				for(int j = 0; j < scoreData.Count; j++)
 				{
 					UserProperty property = new UserProperty();
-					JSONObject json = _json2[j];
+					JSONObject json = scoreData[j];
 					JSONObject user = json.GetField("user");
 					string name = user.GetField("name").str;
 					string userid = user.GetField("id").str;
@@ -40,8 +39,6 @@ public class fbjson {
 					property.name = name;
 					property.score = score;
 					property.userid = userid;
-
-					temp = score;
 
 
 
