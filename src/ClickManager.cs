@@ -186,8 +186,7 @@ public class ClickManager : MonoBehaviour {
 	private void GiftDailyCoins()
 	{
 		// The daily gift is a fixed 500 coins.
-		int numberofcoins=PlayerPrefs.GetInt("TotalGameCoins") + 500;
-		PlayerPrefs.SetInt("TotalGameCoins", numberofcoins);
+		PlayerPrefs.SetInt("TotalGameCoins", PlayerPrefs.GetInt("TotalGameCoins") + 500);
 		totalCoins.text=PlayerPrefs.GetInt("TotalGameCoins").ToString();
 		GiftDailyCoinHUD.SetActive(false);
 	}
@@ -276,19 +275,16 @@ public class ClickManager : MonoBehaviour {
 	{
 		
 		DailyMissionTokenHUD.SetActive(true);
-		string FinalString = string.Empty;
 		// The first "DailyIndexVal" letters of "ChalangeString" are tinted with an NGUI color tag.
 		// For example, index 2 of "WORD" gives "[f3da0e]WO[-]RD". The index must lie between 0 and
 		// the string length.
 		if(PlayerPrefs.GetInt("DailyIndexVal")!=PlayerPrefs.GetString("ChalangeString").Length)
 		{
-			FinalString="[f3da0e]"+PlayerPrefs.GetString("ChalangeString").Remove(PlayerPrefs.GetInt("DailyIndexVal"))+"[-]"+PlayerPrefs.GetString("ChalangeString").Substring(PlayerPrefs.GetInt("DailyIndexVal"));
-			DailyTokenLabel.text = FinalString;
+			DailyTokenLabel.text="[f3da0e]"+PlayerPrefs.GetString("ChalangeString").Remove(PlayerPrefs.GetInt("DailyIndexVal"))+"[-]"+PlayerPrefs.GetString("ChalangeString").Substring(PlayerPrefs.GetInt("DailyIndexVal"));
 		}
 		else if(PlayerPrefs.GetInt("DailyIndexVal")==PlayerPrefs.GetString("ChalangeString").Length)
 		{
-			FinalString="[f3da0e]"+PlayerPrefs.GetString("ChalangeString")+"[-]";
-			DailyTokenLabel.text = FinalString;
+			DailyTokenLabel.text="[f3da0e]"+PlayerPrefs.GetString("ChalangeString")+"[-]";
 		}
 		
 		// Slides the panel in over 0.5 s, holds it, slides it out, then hides it. WaitForSeconds

@@ -82,8 +82,7 @@ public class DailyChallengeScript : MonoBehaviour
             // Remove and Substring throw if the index is negative or greater than the string
             // length. Unlike GamePauseScript, this has no try/catch, so a bad saved index aborts
             // the rest of OnEnable.
-            string str = "[f3da0e]" + (PlayerPrefs.GetString("ChalangeString")).Remove(PlayerPrefs.GetInt("DailyIndexVal")) + "[-]" + (PlayerPrefs.GetString("ChalangeString")).Substring(PlayerPrefs.GetInt("DailyIndexVal"));
-            DailyChallengeMissionLabel.text = str;
+            DailyChallengeMissionLabel.text = "[f3da0e]" + (PlayerPrefs.GetString("ChalangeString")).Remove(PlayerPrefs.GetInt("DailyIndexVal")) + "[-]" + (PlayerPrefs.GetString("ChalangeString")).Substring(PlayerPrefs.GetInt("DailyIndexVal"));
             CompletedLabel.text = "";
        }
         else if (PlayerPrefs.GetInt("DailyIndexVal") == PlayerPrefs.GetString("ChalangeString").Length)

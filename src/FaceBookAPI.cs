@@ -106,10 +106,7 @@ public class FaceBookAPI : MonoBehaviour {
 			// "FirstLogin" makes the 5000-coin bonus one-time; for example 1200 coins become 6200,
 			// and later logins add nothing.
 			if(PlayerPrefs.GetInt("FirstLogin") == 0) {
-				int fbCoinCount = PlayerPrefs.GetInt("TotalGameCoins");
-				fbCoinCount += 5000;
-				
-				PlayerPrefs.SetInt("TotalGameCoins", fbCoinCount);
+				PlayerPrefs.SetInt("TotalGameCoins", PlayerPrefs.GetInt("TotalGameCoins") + 5000);
 				
 				PlayerPrefs.SetInt("FirstLogin", 1);
 				EtceteraAndroid.showToast("You have recieved 5000 Candies",true);

@@ -81,8 +81,7 @@ public class GameOverScript : MonoBehaviour
 	{
         // Counts game-over screens across sessions. Every third one matches the modulo check,
         // whose body is empty.
-        int gameoveradsvar = PlayerPrefs.GetInt("gameoverAd") + 1;
-        PlayerPrefs.SetInt("gameoverAd", gameoveradsvar);
+        PlayerPrefs.SetInt("gameoverAd", PlayerPrefs.GetInt("gameoverAd") + 1);
 		
 		if (PlayerPrefs.GetInt("gameoverAd") % 3 == 0)
 		{

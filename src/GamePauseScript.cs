@@ -154,8 +154,7 @@ public class GamePauseScript : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("DailyIndexVal") != PlayerPrefs.GetString("ChalangeString").Length)
 			{
-				string str = "[f3da0e]" + (PlayerPrefs.GetString("ChalangeString")).Remove(PlayerPrefs.GetInt("DailyIndexVal")) + "[-]" + (PlayerPrefs.GetString("ChalangeString")).Substring(PlayerPrefs.GetInt("DailyIndexVal"));
-				DailyChallengeMissionLabel.text = str;
+				DailyChallengeMissionLabel.text = "[f3da0e]" + (PlayerPrefs.GetString("ChalangeString")).Remove(PlayerPrefs.GetInt("DailyIndexVal")) + "[-]" + (PlayerPrefs.GetString("ChalangeString")).Substring(PlayerPrefs.GetInt("DailyIndexVal"));
 				
 			}
 			else if (PlayerPrefs.GetInt("DailyIndexVal") == PlayerPrefs.GetString("ChalangeString").Length)

@@ -46,8 +46,7 @@ public class GamePlayScript : MonoBehaviour
 						Time.timeScale = 1;
 						obstacleSpawnNewScripReff.TutorailCounter = 8;
 						PowerupGenerationScriptRef.SpacialMagnetPower ();
-						int getpoints = PlayerPrefs.GetInt ("SpecialPowerupCount") - 1;
-						PlayerPrefs.SetInt ("SpecialPowerupCount", getpoints);
+						PlayerPrefs.SetInt ("SpecialPowerupCount", PlayerPrefs.GetInt ("SpecialPowerupCount") - 1);
 						PowerupCountLabel.text = PlayerPrefs.GetInt ("SpecialPowerupCount").ToString ();
 				}
 		}
@@ -61,8 +60,7 @@ public class GamePlayScript : MonoBehaviour
 						// seconds.
 						if (!NinjaJumpScriptRef.ActiveRocket) {
 								PowerupGenerationScriptRef.SpacialShieldPower ();
-								int getpoints = PlayerPrefs.GetInt ("SpecialPowerupCount") - 1;
-								PlayerPrefs.SetInt ("SpecialPowerupCount", getpoints);
+								PlayerPrefs.SetInt ("SpecialPowerupCount", PlayerPrefs.GetInt ("SpecialPowerupCount") - 1);
 								PowerupCountLabel.text = PlayerPrefs.GetInt ("SpecialPowerupCount").ToString ();
 						} else {
 								PowerupLabel.text = "You can't use it\nwith Shield";
@@ -82,8 +80,7 @@ public class GamePlayScript : MonoBehaviour
 						// seconds.
 						if (!NinjaJumpScriptRef.ActiveShild) {
 								PowerupGenerationScriptRef.SpacialBoostPower ();
-								int getpoints = PlayerPrefs.GetInt ("SpecialPowerupCount") - 1;
-								PlayerPrefs.SetInt ("SpecialPowerupCount", getpoints);
+								PlayerPrefs.SetInt ("SpecialPowerupCount", PlayerPrefs.GetInt ("SpecialPowerupCount") - 1);
 								PowerupCountLabel.text = PlayerPrefs.GetInt ("SpecialPowerupCount").ToString ();
 						} else {
 								PowerupLabel.text = "You can't use it\nwith Rocket";

@@ -200,10 +200,7 @@ public class HighScoreScript : MonoBehaviour
 
 			
 						// The picture URL comes from the friend's user id.
-						string PersonFacebookimgID =
-								"https://graph.facebook.com/" + friendsdata [i].userid + "/picture";
-			
-						StartCoroutine (SetFriendsPicture (PositionObject, PersonFacebookimgID));
+						StartCoroutine (SetFriendsPicture (PositionObject, "https://graph.facebook.com/" + friendsdata [i].userid + "/picture"));
 				}
 		}
 		/// <summary>

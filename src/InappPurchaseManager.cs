@@ -130,8 +130,7 @@ public class InappPurchaseManager : MonoBehaviour {
 		if(AdMobAndroid.isInterstitalReady())
 		{
 			// Adds 2 to "KeyReamining" before showing the ad.
-			int x = PlayerPrefs.GetInt ("KeyReamining") + 2;
-			PlayerPrefs.SetInt ("KeyReamining",x);
+			PlayerPrefs.SetInt ("KeyReamining", PlayerPrefs.GetInt ("KeyReamining") + 2);
 			AdMobAndroid.displayInterstital();
 			EtceteraAndroid.showToast ("You won 2 diamonds.", false);
 		}
